@@ -65,7 +65,7 @@ public class MainScript : MonoBehaviour
             TargetTime -= Time.deltaTime;
         }
 
-        var timeString = ToHourseMinutesSeconds(TargetTime);
+        var timeString = ToHourseMinutesSeconds(System.Math.Max(TargetTime, 0));
         TimeText.text =timeString;
         if (TargetTime <=0)
         {

@@ -84,4 +84,81 @@ public class GameTests
         Assert.Equal(1, Unlocked);
         Assert.Equal(1, StaticVariables.LevelNumber);
     }
+
+    [Fact]
+    public void GameSetUpShowsTheObjectiveForTheChosenLevelAndEnvironment()
+    {
+        StaticVariables.LevelNumber = 3;
+        StaticVariables.EnvirCounter = 2;
+        Assert.Equal(1, Ads(Play(4)));
+        Assert.Equal("Bullets : 3|Target : 0|07:30|Environment 3|" +
+                     "Hunt 3 Birds.You have 3 Bullets so take aim and then press shoot button|[Ok]", Shown);
+        var health = GameObject.Find("Player").GetComponent<PlayerHealth>();
+        Assert.Equal((100, 10), (health.health, health.damage));
+    }
+
+    [Fact]
+    public void LevelOneObjectiveIsSingular()
+    {
+        Play(4);
+        Assert.Contains("Hunt 1 Bird.You have 1 Bullet so take aim and then press shoot button", Shown);
+    }
+
+    [Fact]
+    public void OverlaysHideTheControlsAndStopTheClock()
+    {
+        Play(4, "wait 5", "Ok");
+        Assert.EndsWith("02:29|Environment 1|[Pause]|[Shoot]", Shown);
+        Assert.Equal(3, Ads(Play(4, "Ok", "Pause", "wait 5")));
+        Assert.EndsWith("02:29|Environment 1|[Resume]|[Home]|[Restart]", Shown);
+        Program.Command("Resume");
+        Assert.EndsWith("[Shoot]", Shown);
+        Program.Command("Pause");
+        Program.Command("Restart");
+        Assert.StartsWith("Bullets : 1|Target : 0|02:30", Shown);
+        Assert.EndsWith("[Ok]", Shown);
+        Assert.Contains("== MainMenu ==", Play(4, "Ok", "Pause", "Home"));
+    }
+
+    [Fact]
+    public void ClockCountsDownAndFailsTheLevelWhenItRunsOut()
+    {
+        Play(4, "Ok", "wait 10");
+        Assert.Contains("02:20", Shown);
+        Assert.Equal(3, Ads(Play(4, "Ok", "wait 150", "wait 1")));
+        Assert.EndsWith("00:00|Environment 1|Level Failed|[Home]|[Restart]", Shown);
+        Assert.Equal(0, Time.timeScale);
+    }
+
+    [Fact]
+    public void HittingEveryBirdCompletesTheLevelAndUnlocksTheNext()
+    {
+        PlayerPrefs.SetInt(StaticVariables.LevelPref, 1);
+        Play(4, "Ok", "Shoot hit");
+        Assert.StartsWith("Bullets : 0|Target : 1", Shown);
+        Program.Command("wait 0.5");
+        Assert.EndsWith("Level Complete|[Home]", Shown);
+        Assert.Equal(2, Ads(_output.ToString()));
+        Assert.Equal(0, Time.timeScale);
+        Assert.Equal(2, Unlocked);
+    }
+
+    [Fact]
+    public void UnlockCountStopsAtTwenty()
+    {
+        PlayerPrefs.SetInt(StaticVariables.LevelPref, 20);
+        Play(4, "Ok", "Shoot hit", "wait 0.5");
+        Assert.EndsWith("Level Complete|[Home]", Shown);
+        Assert.Equal(20, Unlocked);
+    }
+
+    [Fact]
+    public void AMissFailsTheLevelAndUnlocksNothing()
+    {
+        PlayerPrefs.SetInt(StaticVariables.LevelPref, 2);
+        StaticVariables.LevelNumber = 2;
+        Play(4, "Ok", "Shoot hit", "Shoot miss", "wait 0.5");
+        Assert.EndsWith("Level Failed|[Home]|[Restart]", Shown);
+        Assert.Equal(2, Unlocked);
+    }
 }
