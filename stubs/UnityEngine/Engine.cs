@@ -32,15 +32,14 @@ namespace UnityEngine
         }
 
         /// <summary>Taps an active, interactable button by name, then runs one frame.</summary>
-        public static bool Tap(string name, string argument)
+        public static void Tap(string name, string argument)
         {
             var button = objects.Where(o => o.name == name && o.activeInHierarchy)
                 .Select(o => o.GetComponent<Button>()).FirstOrDefault(b => b != null && b.interactable);
-            if (button == null) return false;
+            if (button == null) return;
             button.onClick(argument);
             Frame();
             _tapped = true;
-            return true;
         }
 
         /// <summary>Each active object of the scene in layout order: a text, a [button] or a sprite's name.</summary>
