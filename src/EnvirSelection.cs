@@ -13,6 +13,7 @@ public class EnvirSelection : MonoBehaviour
 
     void Start()
     {
+        StaticVariables.EnvirCounter = _counter;
         PanoramaMonetization.Instance.ShowInterstitial();
     }
 

@@ -118,8 +118,9 @@ public class GameManager : MonoBehaviour
         if (StaticVariables.Bullets <= 0 && StaticVariables.Target == StaticVariables.LevelNumber)
         {
             _mainScriptObject.WaitForSuccess();
-            // The stored unlock count is capped at 20, the highest level.
-            if (PlayerPrefs.GetInt(StaticVariables.LevelPref) < 20)
+            // Only winning the highest unlocked level unlocks the next; the count is capped at 20.
+            if (PlayerPrefs.GetInt(StaticVariables.LevelPref) < 20 &&
+                StaticVariables.LevelNumber == PlayerPrefs.GetInt(StaticVariables.LevelPref))
             {
                 PlayerPrefs.SetInt(StaticVariables.LevelPref, PlayerPrefs.GetInt(StaticVariables.LevelPref) + 1);
             }

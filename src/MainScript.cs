@@ -67,7 +67,7 @@ public class MainScript : MonoBehaviour
 
         var timeString = ToHourseMinutesSeconds(System.Math.Max(TargetTime, 0));
         TimeText.text =timeString;
-        if (TargetTime <=0)
+        if (TargetTime <=0 && !IsGameEnd)
         {
             IsGameEnd = true;
             Invoke("ShowObjFail",.5f);

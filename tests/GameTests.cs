@@ -144,10 +144,15 @@ public class GameTests
     }
 
     [Fact]
-    public void UnlockCountStopsAtTwenty()
+    public void UnlockCountRisesOnlyFromTheHighestUnlockedLevelAndStopsAtTwenty()
     {
-        PlayerPrefs.SetInt(StaticVariables.LevelPref, 20);
+        PlayerPrefs.SetInt(StaticVariables.LevelPref, 2);
         Play(4, "Ok", "Shoot hit", "wait 0.5");
+        Assert.EndsWith("Level Complete|[Home]", Shown);
+        Assert.Equal(2, Unlocked);
+        PlayerPrefs.SetInt(StaticVariables.LevelPref, 20);
+        StaticVariables.LevelNumber = 20;
+        Play(4, Enumerable.Repeat("Shoot hit", 20).Prepend("Ok").Append("wait 0.5").ToArray());
         Assert.EndsWith("Level Complete|[Home]", Shown);
         Assert.Equal(20, Unlocked);
     }
