@@ -117,9 +117,7 @@ public class MainScript : MonoBehaviour
     string ToHourseMinutesSeconds(float seconds)
     {
         var secondsMod = seconds%60;
-        var milliSecondsMod = (secondsMod*1000)%100;
         var minutes = (int)seconds/60;
-        var minutesMod = minutes/60;
         
         return ToDualDigit(minutes) + ":" + ToDualDigit((int)secondsMod) ;
     }
@@ -131,9 +129,7 @@ public class MainScript : MonoBehaviour
     string ToMinutesSeconds(float seconds)
     {
         var secondsMod = seconds % 60;
-        var milliSecondsMod = (secondsMod * 1000) % 100;
         var minutes = (int)seconds / 60;
-        var minutesMod = minutes / 60;
 
         if (!ToDualDigit((int)secondsMod).Equals("00"))
         {
