@@ -65,8 +65,7 @@ public class MainScript : MonoBehaviour
             TargetTime -= Time.deltaTime;
         }
 
-        var timeString = ToHourseMinutesSeconds(System.Math.Max(TargetTime, 0));
-        TimeText.text =timeString;
+        TimeText.text = ToClockText(System.Math.Max(TargetTime, 0));
         if (TargetTime <=0 && !IsGameEnd)
         {
             IsGameEnd = true;
@@ -114,7 +113,7 @@ public class MainScript : MonoBehaviour
     /// <summary>
     /// Gives minutes:seconds with two digits each. For example, 125.7 s gives "02:05".
     /// </summary>
-    string ToHourseMinutesSeconds(float seconds)
+    string ToClockText(float seconds)
     {
         var secondsMod = seconds%60;
         var minutes = (int)seconds/60;
