@@ -15,9 +15,7 @@ public class LevelSelection : MonoBehaviour
         for (int i = 0; i < LevelButtons.Length; i++)
         {
             // Buttons are named by their level number, starting at 1.
-            int n = i + 1;
-
-            LevelButtons[i].name = n.ToString();
+            LevelButtons[i].name = (i + 1).ToString();
         }
         // On first run only level 1 is unlocked.
         if (!PlayerPrefs.HasKey(StaticVariables.LevelPref))
